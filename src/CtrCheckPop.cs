@@ -1,0 +1,12 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class CtrCheckPop : MonoBehaviour {
+
+	public Text txt;
+
+	public void SetText(string s){
+		txt.text = s;
+	}
+
+}
