@@ -1,0 +1,10 @@
+// Replacement for EncryptedPlayerPrefs, the save-game plug-in: stores each key as it is through
+// PlayerPrefs.
+using UnityEngine;
+
+public static class EncryptedPlayerPrefs {
+	public static void SetInt(string key, int value) { PlayerPrefs.SetInt(key, value); }
+	public static int GetInt(string key, int defaultValue) { return PlayerPrefs.GetInt(key, defaultValue); }
+	public static void SetString(string key, string value) { PlayerPrefs.SetString(key, value); }
+	public static string GetString(string key, string defaultValue) { return PlayerPrefs.GetString(key, defaultValue); }
+}
