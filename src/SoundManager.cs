@@ -121,10 +121,9 @@ public class SoundManager : MonoBehaviour
 	{
 		BGM_Name = s;
 		 
-		// An existing BGM is only stopped here. The requested track starts on the next call.
+		// An existing BGM is stopped before the requested track starts.
 		if ( BGM != null ) {
 			StopBGM();
-			return;
 		}
 		
 		GameObject bgm = null;

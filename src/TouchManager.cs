@@ -170,6 +170,7 @@ public class TouchManager : MonoBehaviour {
 		// are reached only by stepping through in order.
 		talk_index = UnityEngine.Random.Range(1, 29);
 		StartCoroutine("TalkStart");
+		StartCoroutine("CheckNoneConectingTimeReward");
 		
 		// Each milestone popup is shown once, guarded by its own PlayerPrefs flag. If several fire
 		// at once, each later SendMessage overwrites the earlier text in the same popup.
@@ -1265,8 +1266,8 @@ public class TouchManager : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         string gap = string.Empty;
         // Parses with the current culture, but the value is written below in a fixed "MM/dd/yyyy
-        // h:mm:ss tt" pattern. A missing key makes the string empty and Parse throws.
-        Time01 = DateTime.Parse(PlayerPrefs.GetString("end_time"), CultureInfo.CurrentCulture);
+        // h:mm:ss tt" pattern. A missing key (a first launch) reads as now, in that same pattern.
+        Time01 = DateTime.Parse(PlayerPrefs.GetString("end_time", DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt")), CultureInfo.CurrentCulture);
         // TimeSpan.ToString gives "[-][d.]hh:mm:ss[.fffffff]", so words[0] is the hour part, with
         // a "d." day prefix once a day or more has passed.
         gap = (DateTime.Now - Time01).ToString();
@@ -1325,9 +1326,8 @@ public class TouchManager : MonoBehaviour {
         else
         {
             // This path is used when AndroidManager.Instance.NetWorkAutoTime is false. It pays a
-            // flat Money/1000 for one hour or more. With a day prefix, int.Parse fails on a value
-            // like "1.05".
-            if(int.Parse(words[0]) >= 1)
+            // flat Money/1000 for one hour or more; a day prefix, as in "1.05", counts as more.
+            if(words[0].Length > 2 || int.Parse(words[0]) >= 1)
             {
 	            SoundManager.GetInstance.PlaySound("clear", false);
 	            MomentMessagePopObj.SetActive(true);

@@ -40,7 +40,10 @@ namespace UnityEngine {
 
 		/// <summary>Starts over: no objects, time 0, the PlayerPrefs file at prefsPath, random numbers from seed.</summary>
 		public static void Reset(string prefsPath, int seed) {
-			foreach (GameObject o in scene) o.destroyed = true;
+			foreach (GameObject o in scene) {
+				o.destroyed = true;
+				foreach (Component c in o.components) c.destroyed = true;
+			}
 			scene.Clear();
 			routines.Clear();
 			invokes.Clear();

@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class OfflineRewardTest : Play {
+	static string Stamp(DateTime t) { return t.ToString("MM/dd/yyyy h:mm:ss tt"); }
+
+	[Theory]
+	[InlineData(48, true, 5000)]
+	[InlineData(10.5, true, 4000)]
+	[InlineData(5.5, true, 3333)]
+	[InlineData(2, true, 2857)]
+	[InlineData(2, false, 1000)]
+	[InlineData(48, false, 1000)]
+	[InlineData(0.5, false, 0)]
+	public void TheRewardFollowsTheTimeAwayAndStampsItAgain(double hours, bool autoTime, long reward) {
+		AndroidManager.Instance.NetWorkAutoTime = autoTime;
+		try {
+			BootPlayed("Money=1000000", "end_time=" + Stamp(DateTime.Now.AddHours(-hours)));
+			Do("wait 0.5");
+		} finally {
+			AndroidManager.Instance.NetWorkAutoTime = true;
+		}
+		Assert.Equal(1000000 + reward, GameVar.Money);
+		Assert.Equal(reward > 0, Shown("MomentMessagePopObj"));
+		if (reward > 0) Assert.Equal("비접속 보상 " + reward.ToString("n0") + "원", Text("MomentMessagePopObj/txt"));
+		Assert.True(DateTime.Now - DateTime.Parse(Saved()["end_time"]) < TimeSpan.FromMinutes(1));
+		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AFirstLaunchRunsWithoutAnErrorAndStampsTheTime() {
+		BootPlayed("Money=1000000");
+		Do("wait 0.5");
+		Assert.Empty(Host.errors);
+		Assert.True(DateTime.Now - DateTime.Parse(Saved()["end_time"]) < TimeSpan.FromMinutes(1));
+	}
+}
