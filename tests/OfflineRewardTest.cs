@@ -15,12 +15,8 @@ public class OfflineRewardTest : Play {
 	[InlineData(0.5, false, 0)]
 	public void TheRewardFollowsTheTimeAwayAndStampsItAgain(double hours, bool autoTime, long reward) {
 		AndroidManager.Instance.NetWorkAutoTime = autoTime;
-		try {
-			BootPlayed("Money=1000000", "end_time=" + Stamp(DateTime.Now.AddHours(-hours)));
-			Do("wait 0.5");
-		} finally {
-			AndroidManager.Instance.NetWorkAutoTime = true;
-		}
+		Boot("Money=1000000", "first_game=1", "end_time=" + Stamp(DateTime.Now.AddHours(-hours)));
+		Do("wait 0.5");
 		Assert.Equal(1000000 + reward, GameVar.Money);
 		Assert.Equal(reward > 0, Shown("MomentMessagePopObj"));
 		if (reward > 0) Assert.Equal("비접속 보상 " + reward.ToString("n0") + "원", Text("MomentMessagePopObj/txt"));
@@ -30,7 +26,7 @@ public class OfflineRewardTest : Play {
 
 	[Fact]
 	public void AFirstLaunchRunsWithoutAnErrorAndStampsTheTime() {
-		BootPlayed("Money=1000000");
+		Boot("Money=1000000", "first_game=1");
 		Do("wait 0.5");
 		Assert.Empty(Host.errors);
 		Assert.True(DateTime.Now - DateTime.Parse(Saved()["end_time"]) < TimeSpan.FromMinutes(1));

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,23 +18,37 @@ public abstract class Play : IDisposable {
 	protected readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
 	readonly string prefs = Path.GetTempFileName();
+	// GameVar's statics as the process began, for each test to start from.
+	static readonly Dictionary<FieldInfo, object> fresh = typeof(GameVar).GetFields(BindingFlags.Static | BindingFlags.Public).ToDictionary(f => f, f => f.GetValue(null));
 
 	protected Play() { Console.SetOut(output); }
 
 	public void Dispose() {
 		Console.SetOut(console);
+		AndroidManager.Instance.NetWorkAutoTime = true;
 		File.Delete(prefs);
 	}
 
 	protected void Boot(params string[] save) {
 		File.WriteAllLines(prefs, save);
+		Relaunch();
+	}
+
+	/// <summary>A new run of the start from the save as the last run left it.</summary>
+	protected void Relaunch() {
 		Host.Reset(prefs, 1);
-		typeof(GameVar).TypeInitializer.Invoke(null, null);
+		foreach (KeyValuePair<FieldInfo, object> f in fresh) f.Key.SetValue(null, f.Value);
 		Scenes.Boot();
 	}
 
-	/// <summary>The save of a player past the story intro.</summary>
-	protected void BootPlayed(params string[] save) { Boot(save.Append("first_game=1").ToArray()); }
+	/// <summary>
+	/// The save of a player past the story intro and back within the hour, on a device whose
+	/// clock is set by hand: no offline reward comes.
+	/// </summary>
+	protected void BootPlayed(params string[] save) {
+		AndroidManager.Instance.NetWorkAutoTime = false;
+		Boot(save.Concat(new[] { "first_game=1", "end_time=" + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt") }).ToArray());
+	}
 
 	protected void Do(params string[] commands) {
 		foreach (string c in commands) Commands.Run(c);
@@ -42,6 +57,13 @@ public abstract class Play : IDisposable {
 	protected static GameObject Obj(string path) { return Host.Live().Find(o => Host.PathOf(o) == path); }
 	protected static bool Shown(string path) { return Obj(path) != null && Obj(path).activeInHierarchy; }
 	protected static T Part<T>(string path) { return Obj(path).GetComponent<T>(); }
+
+	/// <summary>The text of the message popup, which is then closed for the next one.</summary>
+	protected string Message() {
+		string text = Shown("MomentMessagePopObj") ? Text("MomentMessagePopObj/txt") : null;
+		Obj("MomentMessagePopObj").SetActive(false);
+		return text;
+	}
 
 	protected static string Text(string path) {
 		GameObject o = Obj(path);
