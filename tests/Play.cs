@@ -59,9 +59,9 @@ public abstract class Play : IDisposable {
 	protected static T Part<T>(string path) { return Obj(path).GetComponent<T>(); }
 
 	/// <summary>The text of the message popup, which is then closed for the next one.</summary>
-	protected string Message() {
-		string text = Shown("MomentMessagePopObj") ? Text("MomentMessagePopObj/txt") : null;
-		Obj("MomentMessagePopObj").SetActive(false);
+	protected string Message(string popup = "MomentMessagePopObj") {
+		string text = Shown(popup) ? Text(popup + "/txt") : null;
+		Obj(popup).SetActive(false);
 		return text;
 	}
 
