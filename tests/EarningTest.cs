@@ -78,6 +78,10 @@ public class EarningTest : Play {
 		long before = GameVar.Money;
 		Do("tap");
 		Assert.Equal(before + 70, GameVar.Money);
+		Do("TouchManager booster", "wait 9.5");
+		Assert.True(GameVar.BOOSTER_TIME);
+		Do("wait 0.6");
+		Assert.False(GameVar.BOOSTER_TIME);
 	}
 
 	[Fact]
