@@ -81,8 +81,6 @@ namespace UnityEngine {
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
-		public static string GetString(string key) { return GetString(key, ""); }
-
 		public static string GetString(string key, string defaultValue) {
 			string s;
 			return Values.TryGetValue(key, out s) ? s : defaultValue;
