@@ -55,7 +55,10 @@ public abstract class Play : IDisposable {
 	}
 
 	protected static GameObject Obj(string path) { return Host.Live().Find(o => Host.PathOf(o) == path); }
-	protected static bool Shown(string path) { return Obj(path) != null && Obj(path).activeInHierarchy; }
+	protected static bool Shown(string path) {
+		GameObject o = Obj(path);
+		return o != null && o.activeInHierarchy;
+	}
 	protected static T Part<T>(string path) { return Obj(path).GetComponent<T>(); }
 
 	/// <summary>The text of the message popup, which is then closed for the next one.</summary>

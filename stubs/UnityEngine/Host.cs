@@ -40,10 +40,7 @@ namespace UnityEngine {
 
 		/// <summary>Starts over: no objects, time 0, the PlayerPrefs file at prefsPath, random numbers from seed.</summary>
 		public static void Reset(string prefsPath, int seed) {
-			foreach (GameObject o in scene) {
-				o.destroyed = true;
-				foreach (Component c in o.components) c.destroyed = true;
-			}
+			foreach (GameObject o in scene) MarkDestroyed(o);
 			scene.Clear();
 			routines.Clear();
 			invokes.Clear();
@@ -166,11 +163,7 @@ namespace UnityEngine {
 
 		internal static void Added(Component c) {
 			GameObject o = c.gameObject;
-			if (c is MonoBehaviour b && !loading && !o.asset && o.activeInHierarchy) {
-				b.awoken = true;
-				Message(b, "Awake");
-				Message(b, "OnEnable");
-			}
+			if (c is MonoBehaviour b && !loading && !o.asset && o.activeInHierarchy) Wake(b);
 		}
 
 		internal static GameObject Owner(Object target) {
@@ -198,13 +191,17 @@ namespace UnityEngine {
 
 		static void Enable(GameObject o) {
 			foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().ToList()) {
-				if (!Alive(b)) continue;
-				if (!b.awoken) {
-					b.awoken = true;
-					Message(b, "Awake");
-				}
-				if (Alive(b)) Message(b, "OnEnable");
+				if (Alive(b)) Wake(b);
 			}
+		}
+
+		/// <summary>Awake the first time a behaviour is active, then OnEnable.</summary>
+		static void Wake(MonoBehaviour b) {
+			if (!b.awoken) {
+				b.awoken = true;
+				Message(b, "Awake");
+			}
+			if (Alive(b)) Message(b, "OnEnable");
 		}
 
 		static void Disable(GameObject o) {
@@ -283,11 +280,15 @@ namespace UnityEngine {
 				if (o.activeInHierarchy) Disable(o);
 			}
 			foreach (GameObject o in tree) {
-				o.destroyed = true;
-				foreach (Component part in o.components) part.destroyed = true;
+				MarkDestroyed(o);
 				foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>()) Stop(b);
 			}
 			go.transform.parent = null;
+		}
+
+		static void MarkDestroyed(GameObject o) {
+			o.destroyed = true;
+			foreach (Component part in o.components) part.destroyed = true;
 		}
 
 		internal static Object FindObjectOfType(Type type) {
