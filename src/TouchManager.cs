@@ -170,7 +170,13 @@ public class TouchManager : MonoBehaviour {
 		// are reached only by stepping through in order.
 		talk_index = UnityEngine.Random.Range(1, 29);
 		StartCoroutine("TalkStart");
-		StartCoroutine("CheckNoneConectingTimeReward");
+		// LifeScene loads again on each return from the street, which is no time away, so the
+		// offline reward is checked once a launch, at the first LifeScene.
+		if(!rewardChecked)
+		{
+			rewardChecked = true;
+			StartCoroutine("CheckNoneConectingTimeReward");
+		}
 		
 		// Each milestone popup is shown once, guarded by its own PlayerPrefs flag. If several fire
 		// at once, each later SendMessage overwrites the earlier text in the same popup.
@@ -1257,6 +1263,7 @@ public class TouchManager : MonoBehaviour {
 	}
 	
 	DateTime Time01;
+	static bool rewardChecked;
     /// <summary>
     /// Grants an offline reward scaled to how long ago "end_time" was saved, then stamps the
     /// current time. The 0.25 s wait delays the check until after the first frame.

@@ -25,10 +25,17 @@ public class OfflineRewardTest : Play {
 	}
 
 	[Fact]
-	public void AFirstLaunchRunsWithoutAnErrorAndStampsTheTime() {
+	public void AFirstLaunchRunsWithoutAnErrorAndStampsTheTimeAndEachLaunchChecksOnce() {
 		Boot("Money=1000000", "first_game=1");
 		Do("wait 0.5");
 		Assert.Empty(Host.errors);
 		Assert.True(DateTime.Now - DateTime.Parse(Saved()["end_time"]) < TimeSpan.FromMinutes(1));
+		Assert.Equal("비접속 보상 2,857원", Message());
+		// A walk to the street and back is no time away.
+		Do("TouchManager main_ui 4", "CtrSteet back", "wait 0.5");
+		Assert.False(Shown("MomentMessagePopObj"));
+		Relaunch();
+		Do("wait 0.5");
+		Assert.StartsWith("비접속 보상 ", Message());
 	}
 }

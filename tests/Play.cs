@@ -18,8 +18,9 @@ public abstract class Play : IDisposable {
 	protected readonly StringWriter output = new StringWriter();
 	readonly TextWriter console = Console.Out;
 	readonly string prefs = Path.GetTempFileName();
-	// GameVar's statics as the process began, for each test to start from.
-	static readonly Dictionary<FieldInfo, object> fresh = typeof(GameVar).GetFields(BindingFlags.Static | BindingFlags.Public).ToDictionary(f => f, f => f.GetValue(null));
+	// GameVar's statics and TouchManager's once-a-launch flag as the process began, for each launch to start from.
+	static readonly Dictionary<FieldInfo, object> fresh = typeof(GameVar).GetFields(BindingFlags.Static | BindingFlags.Public)
+		.Concat(typeof(TouchManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)).ToDictionary(f => f, f => f.GetValue(null));
 
 	protected Play() { Console.SetOut(output); }
 
