@@ -184,7 +184,7 @@ public class CtrSteet : MonoBehaviour
 	{
 		SoundManager.GetInstance.PlaySound ("door_home", false);
 		if (GameVar.MISSION04_OPEN) {
-			if (!GameVar.PAINT && !GameVar.MET && !GameVar.SHOWFAR) {
+			if (!GameVar.PAINT || !GameVar.MET || !GameVar.SHOWFAR) {
 				GrimPop.SetActive (true);
 				GrimPop.SendMessage ("SetSort", "archi_01_not");
 			} else { 

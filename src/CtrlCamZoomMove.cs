@@ -25,9 +25,9 @@ public class CtrlCamZoomMove : MonoBehaviour {
 			}
 			timePassed += Time.deltaTime;
 
-			// Zoom moves linearly over accelerateTime seconds. For example, 0.5 s into a zoom-in
-			// from 0.8 to 1 gives 0.9.
-			currentvalue = Mathf.Lerp( valueMin, valueMax, timePassed / accelerateTime );
+			// Zoom moves linearly from where it is, across the whole range in accelerateTime
+			// seconds. For example, 0.5 s into a zoom-in from 0.8 to 1 gives 0.9.
+			currentvalue = Mathf.MoveTowards( currentvalue, valueMax, ( valueMax - valueMin ) * Time.deltaTime / accelerateTime );
 			aTk2dZoomCam.ZoomFactor=currentvalue;
 		}else{
 			if (currentvalue <= valueMin){
@@ -36,7 +36,7 @@ public class CtrlCamZoomMove : MonoBehaviour {
 			}
 			timePassed += Time.deltaTime;
 			
-			currentvalue = Mathf.Lerp( valueMax, valueMin, timePassed / accelerateTime );
+			currentvalue = Mathf.MoveTowards( currentvalue, valueMin, ( valueMax - valueMin ) * Time.deltaTime / accelerateTime );
 			aTk2dZoomCam.ZoomFactor=currentvalue;
 		}
 	}

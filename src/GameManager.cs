@@ -54,9 +54,8 @@ public class GameManager : MonoBehaviour
 	}
 
 	void LateUpdate(){
-		// GetKey is true on every frame the key is held, so this branch repeats while back is
-		// pressed.
-		if(Input.GetKey(KeyCode.Escape)){
+		// GetKeyDown is true only on the frame the key goes down, so holding back acts once.
+		if(Input.GetKeyDown(KeyCode.Escape)){
 			// While the request popup is open, leaving is refused with a warning that data may be
 			// lost.
 			if(GivePop.activeSelf){

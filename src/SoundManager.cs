@@ -143,6 +143,9 @@ public class SoundManager : MonoBehaviour
 
 		BGM = bgm; 
 		
+		// A name in neither list leaves no track to play.
+		if ( null == BGM )
+			return;
 		
 		// Starts silent and goes to full volume one frame later.
 		BGM.audio.volume = 0;
@@ -154,7 +157,9 @@ public class SoundManager : MonoBehaviour
 	{
 		yield return null;
 		
-		BGM.audio.volume = 1;
+		// The track may have been stopped in that frame.
+		if ( BGM != null )
+			BGM.audio.volume = 1;
 
 	}
 	IEnumerator FadeOutBGM ()
@@ -167,6 +172,7 @@ public class SoundManager : MonoBehaviour
 		if( BGM != null )
 		{
 			BGM.audio.Stop();
+			Destroy( BGM );
 			BGM = null;
 		}
 	}
@@ -209,8 +215,10 @@ public class SoundManager : MonoBehaviour
 					if ( useInfoContainer.ContainsKey( s ) ) // Duplicate Register
 					{
 						// Repeats within IgnorePitchSoundInterval, 0.05 s by default, are skipped.
-						if ( Time.time < useInfoContainer[s].time + IgnorePitchSoundInterval )
+						if ( Time.time < useInfoContainer[s].time + IgnorePitchSoundInterval ) {
+							Destroy( sound );
 							return null;
+						}
 						
 
 						PitchSoundInfo previousInfo = useInfoContainer[s];
@@ -252,7 +260,7 @@ public class SoundManager : MonoBehaviour
 		}
 		
 		// Looping sounds get no auto-destruct, so the caller must stop and remove them.
-		if ( !loop ) {
+		if ( !loop && null != sound ) {
 			sound.AddComponent<SoundAutoDestruct>();
 		}
 		return sound;

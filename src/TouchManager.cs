@@ -377,7 +377,7 @@ public class TouchManager : MonoBehaviour {
 		{
 			yield return new WaitForSeconds(time);
 			GivePop.SetActive(true);
-			GivePop.SendMessage("SetText", "오늘은 월세 납부일입니다.\n" + Literal(price) + "원만원을 지불하세요.");
+			GivePop.SendMessage("SetText", "오늘은 월세 납부일입니다.\n" + Literal(price) + "원을 지불하세요.");
 		}
 	}
 	
@@ -1272,9 +1272,9 @@ public class TouchManager : MonoBehaviour {
     {
         yield return new WaitForSeconds(0.25f);
         string gap = string.Empty;
-        // Parses with the current culture, but the value is written below in a fixed "MM/dd/yyyy
-        // h:mm:ss tt" pattern. A missing key (a first launch) reads as now, in that same pattern.
-        Time01 = DateTime.Parse(PlayerPrefs.GetString("end_time", DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt")), CultureInfo.CurrentCulture);
+        // Reads the stamp in the same "MM/dd/yyyy h:mm:ss tt" pattern and culture that write it
+        // below. A missing key (a first launch) reads as now, in that same pattern.
+        Time01 = DateTime.ParseExact(PlayerPrefs.GetString("end_time", DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt")), "MM/dd/yyyy h:mm:ss tt", CultureInfo.CurrentCulture);
         // TimeSpan.ToString gives "[-][d.]hh:mm:ss[.fffffff]", so words[0] is the hour part, with
         // a "d." day prefix once a day or more has passed.
         gap = (DateTime.Now - Time01).ToString();

@@ -12,7 +12,7 @@ public class HomeTest : Play {
 		Do("wait 149");
 		Assert.False(Shown("GivePop"));
 		Do("wait 1.1");
-		Assert.Equal("오늘은 월세 납부일입니다.\n20만원만원을 지불하세요.", Text("GivePop/txt"));
+		Assert.Equal("오늘은 월세 납부일입니다.\n20만원을 지불하세요.", Text("GivePop/txt"));
 		Assert.True(GameVar.GIVEPOP);
 		long before = GameVar.Money;
 		Do("TouchManager give_yes");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,21 @@ public class OfflineRewardTest : Play {
 		if (reward > 0) Assert.Equal("비접속 보상 " + reward.ToString("n0") + "원", Text("MomentMessagePopObj/txt"));
 		Assert.True(DateTime.Now - DateTime.Parse(Saved()["end_time"]) < TimeSpan.FromMinutes(1));
 		Assert.Empty(Host.errors);
+	}
+
+	[Fact]
+	public void AStampReadsBackOnADeviceThatPutsTheDayFirst() {
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("en-GB");
+		try {
+			AndroidManager.Instance.NetWorkAutoTime = true;
+			Boot("Money=1000000", "first_game=1", "end_time=" + Stamp(DateTime.Now.AddHours(-2)));
+			Do("wait 0.5");
+			Assert.Empty(Host.errors);
+			Assert.Equal(1002857, GameVar.Money);
+		} finally {
+			CultureInfo.CurrentCulture = culture;
+		}
 	}
 
 	[Fact]

@@ -65,7 +65,14 @@ public class PartsTest : Play {
 		camera.SendMessage("OnGonStopFiringEvent");
 		Do("wait 1.1");
 		Assert.Equal(1f, camera.GetComponent<tk2dCamera>().ZoomFactor, 3);
+		// A new bound or a turn mid-way eases on from where the zoom is.
 		camera.SendMessage("OnShowZoomInEvent");
+		Do("wait 0.1");
+		Assert.InRange(camera.GetComponent<tk2dCamera>().ZoomFactor, 1.06f, 1.08f);
+		camera.SendMessage("OnGonGetSpicyFruitEvent");
+		Do("wait 0.1");
+		Assert.InRange(camera.GetComponent<tk2dCamera>().ZoomFactor, 0.99f, 1.01f);
+		camera.SendMessage("OnGonStopFiringEvent");
 		Do("wait 1.1");
 		Assert.Equal(1.4f, camera.GetComponent<tk2dCamera>().ZoomFactor, 3);
 	}

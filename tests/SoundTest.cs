@@ -15,6 +15,10 @@ public class SoundTest : Play {
 		Assert.Equal(0f, Playing("ring").audio.volume);
 		Do("wait 0.1");
 		Assert.Equal(1f, Playing("ring").audio.volume);
+		// A name in neither list plays nothing, without an error.
+		SoundManager.GetInstance.PlayBGM("none");
+		Do("wait 0.1");
+		Assert.Empty(Host.errors);
 	}
 
 	[Fact]
@@ -25,6 +29,7 @@ public class SoundTest : Play {
 		Assert.NotNull(sound.GetComponent<SoundAutoDestruct>());
 		Do("wait 0.6");
 		Assert.True(sound == null);
+		Assert.Null(SoundManager.GetInstance.PlaySound("none"));
 	}
 
 	[Fact]

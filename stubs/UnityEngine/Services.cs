@@ -36,6 +36,8 @@ namespace UnityEngine {
 		}
 
 		public static bool GetKey(KeyCode key) { return Host.key == key; }
+		// The host holds a key down for one frame only, so that frame is also the one it goes down on.
+		public static bool GetKeyDown(KeyCode key) { return Host.key == key; }
 	}
 
 	/// <summary>
@@ -110,8 +112,8 @@ namespace UnityEngine {
 	}
 
 	public static class Mathf {
-		public static float Lerp(float a, float b, float t) { return a + (b - a) * Math.Max(0f, Math.Min(1f, t)); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static float MoveTowards(float current, float target, float maxDelta) { return Math.Abs(target - current) <= maxDelta ? target : current + Math.Sign(target - current) * maxDelta; }
 	}
 
 	public static class Debug {
