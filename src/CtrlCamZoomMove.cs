@@ -4,7 +4,6 @@ public class CtrlCamZoomMove : MonoBehaviour {
 
 	public tk2dCamera aTk2dZoomCam;
 
-	private float timePassed;
 	private GameManager aGameManager;
 	private float currentvalue=1F;
 	private float valueMin=0.8F;
@@ -20,10 +19,8 @@ public class CtrlCamZoomMove : MonoBehaviour {
 	void Update () {
 		if(boolmax){
 			if (currentvalue >= valueMax){
-				timePassed = 0;
 				return;
 			}
-			timePassed += Time.deltaTime;
 
 			// Zoom moves linearly from where it is, across the whole range in accelerateTime
 			// seconds. For example, 0.5 s into a zoom-in from 0.8 to 1 gives 0.9.
@@ -31,10 +28,8 @@ public class CtrlCamZoomMove : MonoBehaviour {
 			aTk2dZoomCam.ZoomFactor=currentvalue;
 		}else{
 			if (currentvalue <= valueMin){
-				timePassed = 0;
 				return;
 			}
-			timePassed += Time.deltaTime;
 			
 			currentvalue = Mathf.MoveTowards( currentvalue, valueMin, ( valueMax - valueMin ) * Time.deltaTime / accelerateTime );
 			aTk2dZoomCam.ZoomFactor=currentvalue;
