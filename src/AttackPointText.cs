@@ -25,7 +25,7 @@ public class AttackPointText : MonoBehaviour
 	void Update()
 	{
 		// Rises at 300 units per second, so about 240 units over its 0.8 s life.
-		t.Translate(Vector3.up * 300 * Time.deltaTime * 1);
+		t.Translate(Vector3.up * 300 * Time.deltaTime);
 	}
 	
 	/// <summary>

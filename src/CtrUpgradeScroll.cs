@@ -92,7 +92,7 @@ public class CtrUpgradeScroll : MonoBehaviour {
 
 		// Seconds per auto touch drop by 0.05 per level, e.g. level 1 shows 4.00 and level 75
 		// shows 0.30.
-		pvc00_capa_txt.text = "자동터치속도\n1터치/"+string.Format("{0:f2}", 4.05f - (float)GameVar.AUTO_LEVEL*0.05f)+"초";
+		pvc00_capa_txt.text = "자동터치속도\n1터치/"+string.Format("{0:f2}", 4.05f - GameVar.AUTO_LEVEL*0.05f)+"초";
 		pvc01_capa_txt.text = string.Format("{0}", (GameVar.PVC01_LEVEL*GameVar.get_swing_money_pvc01).ToString("n0")) + "원/터치";
 		pvc02_capa_txt.text = string.Format("{0}", (GameVar.PVC02_LEVEL*GameVar.get_swing_money_pvc02).ToString("n0")) + "원/터치";
 		pvc03_capa_txt.text = string.Format("{0}", (GameVar.PVC03_LEVEL*GameVar.get_swing_money_pvc03).ToString("n0")) + "원/터치";

@@ -12,7 +12,7 @@ public class CtrlCamZoomMove : MonoBehaviour {
 
 	public bool boolmax=true;
 	void Start () {
-		aGameManager = (GameManager)GameObject.FindGameObjectWithTag("gamemanager").GetComponent<GameManager>();
+		aGameManager = GameObject.FindGameObjectWithTag("gamemanager").GetComponent<GameManager>();
 	}
 
 	// Update is called once per frame

@@ -17,7 +17,7 @@ public class StartPos : MonoBehaviour {
 		Debug.Log("acalScreenWd : " +acalScreenWd);
 		acalScreenWd-=960;
 		Debug.Log("acalScreenWd : " +acalScreenWd);
-		aTr=(Transform)gameObject.transform;
+		aTr=gameObject.transform;
 		aPos = aTr.localPosition;
 		if(aLeft){
 			aPos.x -=acalScreenWd/2;
