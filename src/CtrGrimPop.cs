@@ -601,9 +601,8 @@ public class CtrGrimPop : MonoBehaviour
             "행운석 희망","행운석 소망","행운석 나눔","행운석 사랑"
         };
 
-        // Random.Range with int arguments excludes the upper bound, which gives 0 to 17 and
-        // matches the 18 names. The 18 must change whenever the array length does.
-        bomul = arr[Random.Range(0, 18)];
+        // Random.Range with int arguments excludes the upper bound, so every name can be drawn.
+        bomul = arr[Random.Range(0, arr.Length)];
 
         // The drawn name is also stored in GameVar.BOMUL_NAME, not just returned.
         GameVar.BOMUL_NAME = bomul;

@@ -657,9 +657,9 @@ public class TouchManager : MonoBehaviour {
 				}
 
 				CoinPref = Instantiate(Coin, v_tpPoint01, Quaternion.identity) as GameObject;
-				// Random.Range with int arguments excludes the maximum, so 0 to 7 covers exactly
-				// the seven coin_pos entries.
-				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, 7)] * 1000);
+				// Random.Range with int arguments excludes the maximum, so every coin_pos entry
+				// can be picked.
+				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, coin_pos.Length)] * 1000);
 			}
 			else if(GameVar.TONGRO_01 && GameVar.TONGRO_02 && GameVar.TONGRO_03 == false && GameVar.TONGRO_04 == false && GameVar.TONGRO_05 == false)
 			{
@@ -672,7 +672,7 @@ public class TouchManager : MonoBehaviour {
 				}
 				
 				CoinPref = Instantiate(Coin, v_tpPoint01, Quaternion.identity) as GameObject;
-				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, 7)] * 1000);
+				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, coin_pos.Length)] * 1000);
 			}
 			else if(GameVar.TONGRO_01 && GameVar.TONGRO_02 && GameVar.TONGRO_03 && GameVar.TONGRO_04 == false && GameVar.TONGRO_05 == false)
 			{
@@ -685,7 +685,7 @@ public class TouchManager : MonoBehaviour {
 				}
 				
 				CoinPref = Instantiate(Coin, v_tpPoint01, Quaternion.identity) as GameObject;
-				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, 7)] * 1000);
+				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, coin_pos.Length)] * 1000);
 			}
 			else if(GameVar.TONGRO_01 && GameVar.TONGRO_02 && GameVar.TONGRO_03 && GameVar.TONGRO_04 && GameVar.TONGRO_05 == false)
 			{
@@ -698,7 +698,7 @@ public class TouchManager : MonoBehaviour {
 				}
 				
 				CoinPref = Instantiate(Coin, v_tpPoint01, Quaternion.identity) as GameObject;
-				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, 7)] * 1000);
+				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, coin_pos.Length)] * 1000);
 			}
 			else if(GameVar.TONGRO_01 && GameVar.TONGRO_02 && GameVar.TONGRO_03 && GameVar.TONGRO_04 && GameVar.TONGRO_05)
 			{
@@ -711,7 +711,7 @@ public class TouchManager : MonoBehaviour {
 				}
 				
 				CoinPref = Instantiate(Coin, v_tpPoint01, Quaternion.identity) as GameObject;
-				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, 7)] * 1000);
+				CoinPref.rigidbody2D.AddForce(coin_pos[UnityEngine.Random.Range(0, coin_pos.Length)] * 1000);
 			}
 		}
 
