@@ -591,8 +591,6 @@ public class CtrGrimPop : MonoBehaviour
 
     string GetBomul()
     {
-        string bomul = string.Empty;
-
         string[] arr = new string[] {
             "브론드스타", "실버스타","골드스타",
             "브론드우승컵","실버우승컵","골드우승컵",
@@ -602,7 +600,7 @@ public class CtrGrimPop : MonoBehaviour
         };
 
         // Random.Range with int arguments excludes the upper bound, so every name can be drawn.
-        bomul = arr[Random.Range(0, arr.Length)];
+        string bomul = arr[Random.Range(0, arr.Length)];
 
         // The drawn name is also stored in GameVar.BOMUL_NAME, not just returned.
         GameVar.BOMUL_NAME = bomul;

@@ -395,8 +395,7 @@ public class CtrSteet : MonoBehaviour
 	IEnumerator ing ()
 	{
 		yield return new WaitForSeconds (Random.Range (3f, 8f));
-		int a = 0;
-		a = Random.Range (0, 100);
+		int a = Random.Range (0, 100);
 		// The result here sets GIRL flags without calling Save.
 		if (a > 22) {
 			SoundManager.GetInstance.PlaySound ("clear", false);

@@ -418,10 +418,7 @@ public class GameVar {
 	/// Only exactly 1 reads as true; 0, 2, -1 or any other stored value reads as false.
 	/// </summary>
 	private static bool getBool(int value){
-		bool result = false;
-		result = value == 1 ? true : false;
-		
-		return result;
+		return value == 1;
 	}
 	private static void setBool(string key, bool value){
 		EncryptedPlayerPrefs.SetInt(key, value == true ? 1 : 0);

@@ -1271,13 +1271,12 @@ public class TouchManager : MonoBehaviour {
     IEnumerator CheckNoneConectingTimeReward()
     {
         yield return new WaitForSeconds(0.25f);
-        string gap = string.Empty;
         // Reads the stamp in the same "MM/dd/yyyy h:mm:ss tt" pattern and culture that write it
         // below. A missing key (a first launch) reads as now, in that same pattern.
         Time01 = DateTime.ParseExact(PlayerPrefs.GetString("end_time", DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt")), "MM/dd/yyyy h:mm:ss tt", CultureInfo.CurrentCulture);
         // TimeSpan.ToString gives "[-][d.]hh:mm:ss[.fffffff]", so words[0] is the hour part, with
         // a "d." day prefix once a day or more has passed.
-        gap = (DateTime.Now - Time01).ToString();
+        string gap = (DateTime.Now - Time01).ToString();
         string[] words = gap.Split(new char[] { ':' });
         
         if(AndroidManager.Instance.NetWorkAutoTime == true)
