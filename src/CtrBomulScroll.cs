@@ -129,15 +129,15 @@ public class CtrBomulScroll : MonoBehaviour {
 
 			// Each flag is assigned only while it is still false, so this sets the chosen item's
 			// flag and leaves the flags of owned items true.
-			if(!GameVar.DESK){ GameVar.DESK = i == 0 ? true : false; }
-			if(!GameVar.CHAIR){ GameVar.CHAIR = i == 1 ? true : false; }
-			if(!GameVar.BED){ GameVar.BED = i == 2 ? true : false; }
-			if(!GameVar.BOOK){ GameVar.BOOK = i == 3 ? true : false; }
-			if(!GameVar.NOTEBOOK){ GameVar.NOTEBOOK = i == 4 ? true : false; }
-			if(!GameVar.SHOWFAR){ GameVar.SHOWFAR = i == 5 ? true : false; }
-			if(!GameVar.MET){ GameVar.MET = i == 6 ? true : false; }
-			if(!GameVar.PAINT){ GameVar.PAINT = i == 7 ? true : false; }
-			if(!GameVar.REFRI){ GameVar.REFRI = i == 8 ? true : false; }
+			if(!GameVar.DESK){ GameVar.DESK = i == 0; }
+			if(!GameVar.CHAIR){ GameVar.CHAIR = i == 1; }
+			if(!GameVar.BED){ GameVar.BED = i == 2; }
+			if(!GameVar.BOOK){ GameVar.BOOK = i == 3; }
+			if(!GameVar.NOTEBOOK){ GameVar.NOTEBOOK = i == 4; }
+			if(!GameVar.SHOWFAR){ GameVar.SHOWFAR = i == 5; }
+			if(!GameVar.MET){ GameVar.MET = i == 6; }
+			if(!GameVar.PAINT){ GameVar.PAINT = i == 7; }
+			if(!GameVar.REFRI){ GameVar.REFRI = i == 8; }
 
 			RefreshInfo();
 			aPlaceManager.SetMyRoom();

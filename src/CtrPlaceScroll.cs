@@ -232,7 +232,7 @@ public class CtrPlaceScroll : MonoBehaviour
 	/// </summary>
 	string Literal (long m)
 	{
-		string s = string.Empty;;
+		string s = string.Empty;
 		// The "##" format prints no digit for zero, so 0 has length 0 and falls through to the
 		// empty result.
 		if (m.ToString ("##").Length >= 5) {

@@ -363,7 +363,7 @@ public class CtrSteet : MonoBehaviour
 	/// </summary>
 	string Literal (long m)
 	{
-		string s = string.Empty;;
+		string s = string.Empty;
 		if (m.ToString ("##").Length >= 5) {
 			s = m.ToString ("##").Substring (0, m.ToString ("##").Length - 4) + "만";
 		}

@@ -421,7 +421,7 @@ public class GameVar {
 		return value == 1;
 	}
 	private static void setBool(string key, bool value){
-		EncryptedPlayerPrefs.SetInt(key, value == true ? 1 : 0);
+		EncryptedPlayerPrefs.SetInt(key, value ? 1 : 0);
 	}
 
 	/// <summary>
