@@ -1262,7 +1262,7 @@ public class TouchManager : MonoBehaviour {
 		}
 	}
 	
-	DateTime Time01;
+	DateTime end_time;
 	static bool rewardChecked;
     /// <summary>
     /// Grants an offline reward scaled to how long ago "end_time" was saved, then stamps the
@@ -1273,10 +1273,10 @@ public class TouchManager : MonoBehaviour {
         yield return new WaitForSeconds(0.25f);
         // Reads the stamp in the same "MM/dd/yyyy h:mm:ss tt" pattern and culture that write it
         // below. A missing key (a first launch) reads as now, in that same pattern.
-        Time01 = DateTime.ParseExact(PlayerPrefs.GetString("end_time", DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt")), "MM/dd/yyyy h:mm:ss tt", CultureInfo.CurrentCulture);
+        end_time = DateTime.ParseExact(PlayerPrefs.GetString("end_time", DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt")), "MM/dd/yyyy h:mm:ss tt", CultureInfo.CurrentCulture);
         // TimeSpan.ToString gives "[-][d.]hh:mm:ss[.fffffff]", so words[0] is the hour part, with
         // a "d." day prefix once a day or more has passed.
-        string gap = (DateTime.Now - Time01).ToString();
+        string gap = (DateTime.Now - end_time).ToString();
         string[] words = gap.Split(new char[] { ':' });
         
         if(AndroidManager.Instance.NetWorkAutoTime == true)
