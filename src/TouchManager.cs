@@ -1263,6 +1263,8 @@ public class TouchManager : MonoBehaviour {
 	}
 	
 	DateTime end_time;
+	// The one pattern that the "end_time" stamp is written and read in.
+	const string end_time_format = "MM/dd/yyyy h:mm:ss tt";
 	static bool rewardChecked;
     /// <summary>
     /// Grants an offline reward scaled to how long ago "end_time" was saved, then stamps the
@@ -1271,9 +1273,9 @@ public class TouchManager : MonoBehaviour {
     IEnumerator CheckNoneConectingTimeReward()
     {
         yield return new WaitForSeconds(0.25f);
-        // Reads the stamp in the same "MM/dd/yyyy h:mm:ss tt" pattern and culture that write it
-        // below. A missing key (a first launch) reads as now, in that same pattern.
-        end_time = DateTime.ParseExact(PlayerPrefs.GetString("end_time", DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt")), "MM/dd/yyyy h:mm:ss tt", CultureInfo.CurrentCulture);
+        // Reads the stamp in the same pattern and culture that write it below. A missing key (a
+        // first launch) reads as now, in that same pattern.
+        end_time = DateTime.ParseExact(PlayerPrefs.GetString("end_time", DateTime.Now.ToString(end_time_format)), end_time_format, CultureInfo.CurrentCulture);
         // TimeSpan.ToString gives "[-][d.]hh:mm:ss[.fffffff]", so words[0] is the hour part, with
         // a "d." day prefix once a day or more has passed.
         string gap = (DateTime.Now - end_time).ToString();
@@ -1327,7 +1329,7 @@ public class TouchManager : MonoBehaviour {
 			}
             // The stamp is refreshed only after a reward has been granted, so the next check
             // measures from this launch.
-            PlayerPrefs.SetString("end_time", DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt"));
+            PlayerPrefs.SetString("end_time", DateTime.Now.ToString(end_time_format));
         }
         else
         {
@@ -1340,7 +1342,7 @@ public class TouchManager : MonoBehaviour {
 	            MomentMessagePopObj.SendMessage("SetText", "비접속 보상 " + string.Format("{0}", (GameVar.Money/1000).ToString("n0")) + "원");
 	            GameVar.Money = GameVar.Money + GameVar.Money/1000;
             }
-            PlayerPrefs.SetString("end_time", DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt"));
+            PlayerPrefs.SetString("end_time", DateTime.Now.ToString(end_time_format));
         }
     }
 

@@ -20,7 +20,7 @@ public abstract class Play : IDisposable {
 	readonly string prefs = Path.GetTempFileName();
 	// GameVar's statics and TouchManager's once-a-launch flag as the process began, for each launch to start from.
 	static readonly Dictionary<FieldInfo, object> fresh = typeof(GameVar).GetFields(BindingFlags.Static | BindingFlags.Public)
-		.Concat(typeof(TouchManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic)).ToDictionary(f => f, f => f.GetValue(null));
+		.Concat(typeof(TouchManager).GetFields(BindingFlags.Static | BindingFlags.NonPublic).Where(f => !f.IsLiteral)).ToDictionary(f => f, f => f.GetValue(null));
 
 	protected Play() { Console.SetOut(output); }
 
