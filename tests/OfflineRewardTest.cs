@@ -4,8 +4,6 @@ using UnityEngine;
 using Xunit;
 
 public class OfflineRewardTest : Play {
-	static string Stamp(DateTime t) { return t.ToString("MM/dd/yyyy h:mm:ss tt"); }
-
 	[Theory]
 	[InlineData(48, true, 5000)]
 	[InlineData(10.5, true, 4000)]

@@ -48,8 +48,11 @@ public abstract class Play : IDisposable {
 	/// </summary>
 	protected void BootPlayed(params string[] save) {
 		AndroidManager.Instance.NetWorkAutoTime = false;
-		Boot(save.Concat(new[] { "first_game=1", "end_time=" + DateTime.Now.ToString("MM/dd/yyyy h:mm:ss tt") }).ToArray());
+		Boot(save.Concat(new[] { "first_game=1", "end_time=" + Stamp(DateTime.Now) }).ToArray());
 	}
+
+	/// <summary>A time as the game writes its "end_time" stamp.</summary>
+	protected static string Stamp(DateTime t) { return t.ToString("MM/dd/yyyy h:mm:ss tt"); }
 
 	protected void Do(params string[] commands) {
 		foreach (string c in commands) Commands.Run(c);
